@@ -116,8 +116,7 @@ public class Inventory : MonoBehaviour
             {
                 if (items[i].Amount == 1)
                 {
-                    // Removes by reference, so only the entry that is this same object goes.
-                    items.Remove(item);
+                    items.RemoveAt(i);
                     RefreshUI();
                     MarketController.Instance.RefreshUI();
                     SelectedItem = null;
@@ -157,7 +156,7 @@ public class Inventory : MonoBehaviour
             {
                 if (items[i].Amount == 1)
                 {
-                    items.Remove(item);
+                    items.RemoveAt(i);
                     RefreshUI();
                     MarketController.Instance.RefreshUI();
                     SelectedItem = null;
@@ -171,7 +170,7 @@ public class Inventory : MonoBehaviour
 
                         if (items[i].Amount <= 0)
                         {
-                            items.Remove(item);
+                            items.RemoveAt(i);
                             RefreshUI();
                             MarketController.Instance.RefreshUI();
                             SelectedItem = null;
