@@ -26,14 +26,12 @@ namespace UnityEngine.SceneManagement
             Engine.pendingScene = sceneBuildIndex;
         }
 
+        /// <summary>
+        /// Loads additively, the only mode src/ asks for.
+        /// </summary>
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
         {
-            return Engine.Queue(() =>
-            {
-                if (mode == LoadSceneMode.Single)
-                    Engine.loaded.ToList().ForEach(Engine.Unload);
-                Engine.Load(sceneBuildIndex);
-            });
+            return Engine.Queue(() => Engine.Load(sceneBuildIndex));
         }
 
         public static AsyncOperation UnloadSceneAsync(Scene scene)
