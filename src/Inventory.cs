@@ -151,8 +151,7 @@ public class Inventory : MonoBehaviour
         for (int i = 0; i < items.Count; i++)
         {
             
-            // The amount check reads item.Amount, the argument, not the stored stack.
-            if (items[i].Name == item.Name && item.Amount >= amount)
+            if (items[i].Name == item.Name && items[i].Amount >= amount)
             {
                 if (items[i].Amount == 1)
                 {

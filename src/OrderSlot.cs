@@ -87,7 +87,7 @@ public class OrderSlot : MonoBehaviour
     {
         for (int i = 0; i < Inventory.Instance.items.Count; i++)
         {
-            if (Inventory.Instance.items[i].Name == _item.Name && _item.Amount >= OrderedAmount)
+            if (Inventory.Instance.items[i].Name == _item.Name && Inventory.Instance.items[i].Amount >= OrderedAmount)
             {
                 if (Inventory.Instance.RemoveItemAmount(_item, OrderedAmount))
                 {

@@ -28,10 +28,10 @@ public class SceneController : MonoBehaviour
             if (instance != this)
             {
                 Destroy(gameObject);
+                return;
             }
         }
 
-        // Runs even on a copy about to be destroyed, since Destroy takes effect at frame end.
         StartCoroutine(LoadStartScene(SceneToLoad));
     }
 

@@ -35,22 +35,24 @@ public class SeedMaker : MonoBehaviour
                 case "Wheat":
 
                     seed = Seed.Wheat;
-                    // Crop is removed even if AddItem then fails because the inventory is full.
                     inventory.RemoveItem(selecteditem);
-                    inventory.AddItem(ItemController.Instance.SeedList[((int)seed)]);
+                    if (!inventory.AddItem(ItemController.Instance.SeedList[((int)seed)]))
+                        inventory.AddItem(selecteditem);
                     break;
                 case "Corn":
 
                     seed = Seed.Corn;
                     inventory.RemoveItem(selecteditem);
-                    inventory.AddItem(ItemController.Instance.SeedList[((int)seed)]);
+                    if (!inventory.AddItem(ItemController.Instance.SeedList[((int)seed)]))
+                        inventory.AddItem(selecteditem);
                     break;
 
                 case "Apple":
                 
                     seed = Seed.Apple;
                     inventory.RemoveItem(selecteditem);
-                    inventory.AddItem(ItemController.Instance.SeedList[((int)seed)]);
+                    if (!inventory.AddItem(ItemController.Instance.SeedList[((int)seed)]))
+                        inventory.AddItem(selecteditem);
                     break;
             }
         }

@@ -162,6 +162,13 @@ public class GameTests
         Player.Do("click Complete 1");
         Assert.Null(Bag("Corn"));
         Assert.InRange(Money, 1110, 1150);
+        Play("Orders");
+        Player.Do("click Shop");
+        Player.Do("click Buy 1");
+        Player.Find("Order 1").GetComponent<OrderSlot>().OrderedAmount = 2;
+        Player.Do("click Complete 1");
+        Assert.Null(Bag("Corn"));
+        Assert.InRange(Money, 1120, 1200);
     }
 
     [Fact]
