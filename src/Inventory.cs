@@ -197,10 +197,10 @@ public class Inventory : MonoBehaviour
     /// Runs on slot toggle changes; only a true argument updates the selection to the item under
     /// the first toggled-on slot.
     /// </summary>
-    public void ChangeSelectedItem(bool isFalse)
+    public void ChangeSelectedItem(bool isOn)
     {
        
-        if (isFalse)
+        if (isOn)
         {
             for (int i = 0; i < itemSlots.Length; i++)
             {
