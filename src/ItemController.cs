@@ -39,14 +39,14 @@ public class ItemController : MonoBehaviour
     {
         // OrderController and MarketController read these lists in their own Start, so this must
         // run before them.
-        GeneratedItemList();
+        GenerateItemList();
     }
 
     /// <summary>
     /// Index order is fixed: Corn 0, Wheat 1, Apple 2 in both lists. PlantController and SeedMaker
     /// look items up by these indices.
     /// </summary>
-    private void GeneratedItemList()
+    private void GenerateItemList()
     {
         // Created at runtime with CreateInstance, so these items exist only for this session.
         Item c1 = ScriptableObject.CreateInstance<Item>();
