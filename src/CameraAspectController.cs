@@ -8,7 +8,7 @@ public class CameraAspectController : MonoBehaviour
         // Letterboxes or pillarboxes the camera to keep a 16:9 view; e.g. a 4:3 window gives
         // scaleheight 0.75, so the rect is 75% high with 12.5% bars above and below.
         var targetAspect = 16.0f / 9.0f;
-        var windowAspect = (float)Screen.width / (float)Screen.height;
+        var windowAspect = (float)Screen.width / Screen.height;
         var scaleheight = windowAspect / targetAspect;
         var camera = GetComponent<Camera>();
         if (scaleheight < 1f)
